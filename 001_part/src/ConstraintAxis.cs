@@ -1,0 +1,12 @@
+using System;
+
+/// <summary>
+/// Axis choice for constraining movement or rotation to one world axis.
+/// </summary>
+[Serializable]
+public enum ConstraintAxis
+{
+    X,
+    Y,
+    Z
+}
