@@ -172,9 +172,7 @@ public class mtest : MonoBehaviour {
 				}
 			}else if (y == 90){
 				if (this.transform.localPosition.x < ipose.x + 30){
-					// The extra 0.01 overshoots the target slightly, so the "< ipose.x + 30" test
-					// surely fails on the next frame.
-					if (this.transform.localPosition.x + tesmove.Speed > ipose.x+30) Speed = tesmove.Speed - (tesmove.Speed - ((ipose.x+30)- this.transform.localPosition.x) - 0.01f);
+					if (this.transform.localPosition.x + tesmove.Speed > ipose.x+30) Speed = tesmove.Speed - (tesmove.Speed - ((ipose.x+30)- this.transform.localPosition.x));
 					else Speed = tesmove.Speed;
 					if(lo.animation.IsPlaying("drag"))AudioPlay(true);
 					Vector3 pos = this.transform.localPosition;

@@ -334,11 +334,12 @@ public class tesmove : UnityEngine.MonoBehaviour
                         tesmove.itstart = true;
                         tesmove.itstop = false;
                     }
-                    // Only z is snapped to the marker, so on the 90 and 270 headings the x
-                    // overshoot of the last step is left in place.
+                    // The stoper is snapped onto the marker, so the overshoot of the last step
+                    // is taken back on every heading.
                     markerZ = this.marker.position.z;
                     stoperPosition = this.stoper.position;
                     stoperPosition.z = markerZ;
+                    stoperPosition.x = this.marker.position.x;
                     this.stoper.position = stoperPosition;
                     this.move_count++;
                     // Stop animations and box sounds play only when input is released on arrival;
