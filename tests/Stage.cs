@@ -14,6 +14,7 @@ public abstract class Stage : World
 	protected tesmove move;
 	// The clips and sounds seen while frames ran.
 	protected readonly List<string> clips = new List<string>(), sounds = new List<string>();
+	string sound;
 
 	static readonly string[] clipNames = { "idle1", "start", "walks", "rstops", "lstop", "sdrag", "drag", "dstop",
 		"swsr", "swsl", "no1", "no3", "nou2", "scares", "exitpo", "idle_exit" };
@@ -61,13 +62,15 @@ public abstract class Stage : World
 		return go;
 	}
 
-	// Runs frames, noting the figure's clips and the sounds started, until done holds.
+	// Runs frames, noting each clip the figure starts and each sound started, until done holds.
 	protected int Run(Func<bool> done, int limit = 2000)
 	{
 		return Host.RunUntil(() =>
 		{
 			foreach (string c in clipNames) if (lo.animation.IsPlaying(c) && (clips.Count == 0 || clips[clips.Count - 1] != c)) clips.Add(c);
-			foreach (var s in sfx.audio.oneShots) if (!sounds.Contains(s.Key.name)) sounds.Add(s.Key.name);
+			string now = sfx.audio.oneShots.Count > 0 ? sfx.audio.oneShots[0].Key.name : null;
+			if (now != null && now != sound) sounds.Add(now);
+			sound = now;
 			return done();
 		}, limit);
 	}

@@ -1,0 +1,226 @@
+using System;
+using System.Linq;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+// The five turning switches (P3). Each stands at yaw 90 on the cell ahead (0, 30), its trigger 20
+// wide, its probe dots dot1..dot6 beside it at (40, 15, 10 x n); "col1" (tagged "sw_-") is ahead of
+// the marker, and langle reads the switch's yaw plus 90.
+public class SwitchTests : Stage
+{
+	GameObject sw;
+
+	MonoBehaviour Switch(Type type, float yaw = 90)
+	{
+		MonoBehaviour s = null;
+		Build(() =>
+		{
+			sw = Obj("switch", null, 0, 15, 30);
+			Box(sw, 20, trigger: true);
+			sw.transform.localEulerAngles = new Vector3(270, yaw, 0);
+			s = (MonoBehaviour)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(sw, null);
+			Set(s, "marker", marker.transform);
+			GameObject langle = Obj("langle");
+			langle.transform.localEulerAngles = new Vector3(0, yaw + 90, 0);
+			Set(s, "langle", langle.transform);
+			for (int i = 1; i <= 6; i++)
+			{
+				GameObject dot = Obj("dot" + i, sw);
+				dot.transform.position = new Vector3(40, 15, 10 * i);
+				Set(s, "dot" + i, dot.transform);
+			}
+			Cell("col1", "sw_-", 0, 18, 15, 4);
+		});
+		Settle();
+		return s;
+	}
+
+	static void Set(object o, string field, object value)
+	{
+		var f = o.GetType().GetField(field);
+		if (f != null) f.SetValue(o, value);
+	}
+
+	static object Get(object o, string field) { return o.GetType().GetField(field).GetValue(o); }
+
+	// Something in the way of probe dot n, or a hole under it.
+	static void Block(int n, bool hole = false)
+	{
+		if (hole) Cell("hole", "hole", 40, 10 * n, -10, 10);
+		else Cell("block", "wall", 40, 10 * n, 15, 4);
+	}
+
+	string TurnType()
+	{
+		Press("left");
+		Run(() => tesmove.c_type != "start", 5);
+		return tesmove.c_type;
+	}
+
+	void Turned(string type, float markerZ)
+	{
+		Assert.True(Settle() > 0);
+		Assert.Equal(new Vector3(270, 0, 0), sw.transform.localEulerAngles);
+		Assert.Equal(1, sounds.Count(s => s == "switched"));
+		Assert.Equal(new Vector3(0, 15, markerZ), marker.transform.position);
+		Assert.Equal(markerZ, lo.transform.position.z, 3);
+		Assert.Contains(type == "swstrip" ? "swsr" : "swsl", clips);
+	}
+
+	void Refused()
+	{
+		Assert.True(Run(() => startwalk.unblock) >= 0);
+		Host.Frame();
+		Assert.Equal(new Vector3(0, 15, 0), marker.transform.position);
+		Assert.Equal(new Vector3(270, 90, 0), sw.transform.localEulerAngles);
+		Assert.DoesNotContain("switched", sounds);
+	}
+
+	[Fact]
+	public void P3_swtdsc_TurnsToTheMarkersHeadingInStepWithTheFigure()
+	{
+		Switch(typeof(swtdsc));
+		Assert.Equal("swstrip", TurnType());
+		Turned("swstrip", 30);
+	}
+
+	[Fact]
+	public void P3_swtdsc_SomethingBetweenItsDotsRefuses()
+	{
+		Switch(typeof(swtdsc));
+		Block(3);
+		Press("left");
+		Refused();
+	}
+
+	[Fact]
+	public void P3_swtlsc_TurnsToTheMarkersHeadingInStepWithTheFigure()
+	{
+		Switch(typeof(swtlsc));
+		Assert.Equal("swstrip", TurnType());
+		Turned("swstrip", 30);
+	}
+
+	[Fact]
+	public void P3_swtlsc_SomethingBetweenItsDotsRefuses()
+	{
+		Switch(typeof(swtlsc));
+		Block(5);
+		Press("left");
+		Refused();
+	}
+
+	[Fact]
+	public void P3_swtosc_TurnsAndSendsTheMarkerOnOnce()
+	{
+		Switch(typeof(swtosc));
+		Assert.Equal("swltrip", TurnType());
+		Turned("swltrip", 60);
+	}
+
+	[Fact]
+	public void P3_swtosc_AHoleUnderItsDotRefuses()
+	{
+		Switch(typeof(swtosc));
+		Block(1, hole: true);
+		Press("left");
+		Refused();
+		Assert.Contains("no1", clips);
+	}
+
+	[Fact]
+	public void P3_swtsc_TurnsAndSendsTheMarkerOnOnce()
+	{
+		Switch(typeof(swtsc));
+		Assert.Equal("swltrip", TurnType());
+		Turned("swltrip", 60);
+	}
+
+	[Fact]
+	public void P3_swtsc_SomethingAtItsDotRefuses()
+	{
+		Switch(typeof(swtsc));
+		Block(2);
+		Press("left");
+		Refused();
+		Assert.Contains("no1", clips);
+	}
+
+	[Fact]
+	public void P3_swxsc_TurnsAndSendsTheMarkerOnOnce()
+	{
+		Switch(typeof(swxsc));
+		Assert.Equal("swltrip", TurnType());
+		Turned("swltrip", 60);
+	}
+
+	[Fact]
+	public void P3_swxsc_AHoleUnderItsDotRefuses()
+	{
+		Switch(typeof(swxsc));
+		Block(4, hole: true);
+		Press("left");
+		Refused();
+		Assert.Contains("no1", clips);
+	}
+
+	// The marker stands on the switch with that heading, as startwalk leaves it after a "sw_-" ahead.
+	void OnSwitch(float heading)
+	{
+		marker.transform.position = new Vector3(0, 15, 30);
+		marker.transform.localEulerAngles = new Vector3(0, heading, 0);
+		startwalk.hcname = "col1";
+		startwalk.unblock = false;
+		tesmove.swblock = true;
+	}
+
+	public static readonly TheoryData<Type> all = new TheoryData<Type> { typeof(swtdsc), typeof(swtlsc), typeof(swtosc), typeof(swtsc), typeof(swxsc) };
+	public static readonly TheoryData<Type> shifting = new TheoryData<Type> { typeof(swtosc), typeof(swtsc), typeof(swxsc) };
+
+	[Theory]
+	[MemberData(nameof(all))]
+	public void P3_AHeadingThatNoBranchTakesLeavesSwitchAndMarker(Type type)
+	{
+		MonoBehaviour s = Switch(type);
+		GameObject.Find("langle").transform.localEulerAngles = Vector3.zero;
+		OnSwitch(90);
+		Host.Frame(30);
+		Assert.False((bool)Get(s, "sw_open"));
+		Assert.False((bool)Get(s, "en_rot"));
+		Assert.Equal(new Vector3(270, 90, 0), sw.transform.localEulerAngles);
+		Assert.Equal(new Vector3(0, 15, 30), marker.transform.position);
+	}
+
+	[Theory]
+	[MemberData(nameof(all))]
+	public void P3_AniWaitDropsThePendingCheckUntilItEnds(Type type)
+	{
+		MonoBehaviour s = Switch(type);
+		OnSwitch(0);
+		anirots.ani_wait = true;
+		Host.Frame(5);
+		Assert.False((bool)Get(s, "sw_open"));
+		Assert.False((bool)Get(s, "en_rot"));
+		Assert.Equal(new Vector3(0, 15, 30), marker.transform.position);
+		if (type != typeof(swtosc) && type != typeof(swtsc)) Assert.Equal("start", tesmove.c_type);
+		anirots.ani_wait = false;
+		Host.Frame(2);
+		Assert.True((bool)Get(s, "en_rot"));
+	}
+
+	[Theory]
+	[MemberData(nameof(shifting))]
+	public void P3_TheMarkerIsSentOnOncePerVisitAndLeavingReArmsIt(Type type)
+	{
+		MonoBehaviour s = Switch(type);
+		Set(s, "first", false);
+		OnSwitch(0);
+		Host.Frame(2);
+		Assert.True((bool)Get(s, "en_rot"));
+		Assert.Equal(new Vector3(0, 15, 30), marker.transform.position);
+		marker.transform.position = new Vector3(0, 15, 0);
+		Host.Frame();
+		Assert.True((bool)Get(s, "first"));
+	}
+}
