@@ -104,9 +104,9 @@ public class CamPos : UnityEngine.MonoBehaviour {
     
     public virtual void Update() {
         var t = true;
-        // Only magnitudes are compared, so viewpoints at equal distance from the origin are
-        // treated as reached.
-        if (!UnityEngine.Mathf.Approximately(cam.localPosition.magnitude, target.magnitude)) {
+        // The positions themselves are compared, so the camera eases on until it stands on the
+        // target, whatever its distance from the origin.
+        if (cam.localPosition != target) {
             // This eases the camera toward the target. At 60 fps the factor is about 0.033,
             // covering roughly 3% of the remaining gap each frame.
             cam.localPosition = UnityEngine.Vector3.Lerp(cam.localPosition, target, UnityEngine.Time.deltaTime * 2);
