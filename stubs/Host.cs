@@ -15,12 +15,13 @@ namespace StandIn
 		// Puts in objects as a level holds them: each awakes once all are made and set.
 		public static void Build(Action build) { Engine.Build(build); }
 
-		public static void Frame(int count = 1) { for (int i = 0; i < count; i++) Engine.Frame(); }
+		// Application.Quit ends the loop: no frame runs after it.
+		public static void Frame(int count = 1) { for (int i = 0; i < count && !Application.quit; i++) Engine.Frame(); }
 
-		// Runs frames until done holds; the number of frames run, or -1 past the limit.
+		// Runs frames until done holds; the number of frames run, or -1 past the limit or after a quit.
 		public static int RunUntil(Func<bool> done, int limit = 10000)
 		{
-			for (int i = 0; i < limit; i++)
+			for (int i = 0; i < limit && !Application.quit; i++)
 			{
 				if (done()) return i;
 				Engine.Frame();

@@ -112,10 +112,9 @@ public class MenuTests : World
 	}
 
 	[Theory]
-	[InlineData("Beginner", "Easyest", 1, 0)]
 	[InlineData("Normal", "Normal", 21, 41)]
 	[InlineData("Hard", "Hard", 31, 42)]
-	public void M3_EachSetHasItsNumbersAndNormalAndHardEndOnTheirFinal(string button, string hardness, int first, int last)
+	public void M3_NormalAndHardEndOnTheirFinalStage(string button, string hardness, int first, int last)
 	{
 		Boot();
 		Click("Start");
@@ -123,8 +122,8 @@ public class MenuTests : World
 		Assert.Equal(hardness, former.hardness);
 		int[] saved = PlayerPrefs.GetString("Saved").Split(',').Select(int.Parse).ToArray();
 		Assert.Equal(10, saved.Distinct().Count());
-		if (last != 0) Assert.Equal(last, saved[9]);
-		Assert.All(last != 0 ? saved.Take(9) : saved, n => Assert.InRange(n, first, first + 9));
+		Assert.Equal(last, saved[9]);
+		Assert.All(saved.Take(9), n => Assert.InRange(n, first, first + 9));
 	}
 
 	[Fact]

@@ -216,7 +216,7 @@ namespace UnityEngine
 		internal static System.Random rng = new System.Random();
 		// The integer form leaves out max; the float form includes it.
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
+		public static float Range(float min, float max) { return min + (float)(rng.Next() / (double)(int.MaxValue - 1)) * (max - min); }
 	}
 
 	public static class Time
