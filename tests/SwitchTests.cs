@@ -11,18 +11,18 @@ public class SwitchTests : Stage
 {
 	GameObject sw;
 
-	MonoBehaviour Switch(Type type, float yaw = 90)
+	MonoBehaviour Switch(Type type)
 	{
 		MonoBehaviour s = null;
 		Build(() =>
 		{
 			sw = Obj("switch", null, 0, 15, 30);
 			Box(sw, 20, trigger: true);
-			sw.transform.localEulerAngles = new Vector3(270, yaw, 0);
+			sw.transform.localEulerAngles = new Vector3(270, 90, 0);
 			s = (MonoBehaviour)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(sw, null);
 			Set(s, "marker", marker.transform);
 			GameObject langle = Obj("langle");
-			langle.transform.localEulerAngles = new Vector3(0, yaw + 90, 0);
+			langle.transform.localEulerAngles = new Vector3(0, 180, 0);
 			Set(s, "langle", langle.transform);
 			for (int i = 1; i <= 6; i++)
 			{
@@ -44,125 +44,51 @@ public class SwitchTests : Stage
 
 	static object Get(object o, string field) { return o.GetType().GetField(field).GetValue(o); }
 
-	// Something in the way of probe dot n, or a hole under it.
-	static void Block(int n, bool hole = false)
+	public static readonly TheoryData<Type, string, float> turns = new TheoryData<Type, string, float>
 	{
-		if (hole) Cell("hole", "hole", 40, 10 * n, -10, 10);
-		else Cell("block", "wall", 40, 10 * n, 15, 4);
-	}
+		{ typeof(swtdsc), "swstrip", 30 }, { typeof(swtlsc), "swstrip", 30 },
+		{ typeof(swtosc), "swltrip", 60 }, { typeof(swtsc), "swltrip", 60 }, { typeof(swxsc), "swltrip", 60 },
+	};
 
-	string TurnType()
+	// A clear path: the switch turns in step with the figure's clip, and a "swltrip" one sends the
+	// marker on one more cell.
+	[Theory]
+	[MemberData(nameof(turns))]
+	public void P3_TheSwitchTurnsToTheMarkersHeadingInStepWithTheFigure(Type type, string turn, float markerZ)
 	{
+		Switch(type);
 		Press("left");
 		Run(() => tesmove.c_type != "start", 5);
-		return tesmove.c_type;
-	}
-
-	void Turned(string type, float markerZ)
-	{
+		Assert.Equal(turn, tesmove.c_type);
 		Assert.True(Settle() > 0);
 		Assert.Equal(new Vector3(270, 0, 0), sw.transform.localEulerAngles);
 		Assert.Equal(1, sounds.Count(s => s == "switched"));
 		Assert.Equal(new Vector3(0, 15, markerZ), marker.transform.position);
 		Assert.Equal(markerZ, lo.transform.position.z, 3);
-		Assert.Contains(type == "swstrip" ? "swsr" : "swsl", clips);
+		Assert.Contains(turn == "swstrip" ? "swsr" : "swsl", clips);
 	}
 
-	void Refused()
+	public static readonly TheoryData<Type, int, bool, string> refusals = new TheoryData<Type, int, bool, string>
 	{
+		{ typeof(swtdsc), 3, false, null }, { typeof(swtlsc), 5, false, null },
+		{ typeof(swtosc), 1, true, "no1" }, { typeof(swtsc), 2, false, "no1" }, { typeof(swxsc), 4, true, "no1" },
+	};
+
+	// Something at a probe dot the check reads (or a hole under it): the marker goes back 30.
+	[Theory]
+	[MemberData(nameof(refusals))]
+	public void P3_SomethingAtAProbeDotRefusesAndPushesTheMarkerBack(Type type, int dot, bool hole, string clip)
+	{
+		Switch(type);
+		if (hole) Cell("hole", "hole", 40, 10 * dot, -10, 10);
+		else Cell("block", "wall", 40, 10 * dot, 15, 4);
+		Press("left");
 		Assert.True(Run(() => startwalk.unblock) >= 0);
 		Host.Frame();
 		Assert.Equal(new Vector3(0, 15, 0), marker.transform.position);
 		Assert.Equal(new Vector3(270, 90, 0), sw.transform.localEulerAngles);
 		Assert.DoesNotContain("switched", sounds);
-	}
-
-	[Fact]
-	public void P3_swtdsc_TurnsToTheMarkersHeadingInStepWithTheFigure()
-	{
-		Switch(typeof(swtdsc));
-		Assert.Equal("swstrip", TurnType());
-		Turned("swstrip", 30);
-	}
-
-	[Fact]
-	public void P3_swtdsc_SomethingBetweenItsDotsRefuses()
-	{
-		Switch(typeof(swtdsc));
-		Block(3);
-		Press("left");
-		Refused();
-	}
-
-	[Fact]
-	public void P3_swtlsc_TurnsToTheMarkersHeadingInStepWithTheFigure()
-	{
-		Switch(typeof(swtlsc));
-		Assert.Equal("swstrip", TurnType());
-		Turned("swstrip", 30);
-	}
-
-	[Fact]
-	public void P3_swtlsc_SomethingBetweenItsDotsRefuses()
-	{
-		Switch(typeof(swtlsc));
-		Block(5);
-		Press("left");
-		Refused();
-	}
-
-	[Fact]
-	public void P3_swtosc_TurnsAndSendsTheMarkerOnOnce()
-	{
-		Switch(typeof(swtosc));
-		Assert.Equal("swltrip", TurnType());
-		Turned("swltrip", 60);
-	}
-
-	[Fact]
-	public void P3_swtosc_AHoleUnderItsDotRefuses()
-	{
-		Switch(typeof(swtosc));
-		Block(1, hole: true);
-		Press("left");
-		Refused();
-		Assert.Contains("no1", clips);
-	}
-
-	[Fact]
-	public void P3_swtsc_TurnsAndSendsTheMarkerOnOnce()
-	{
-		Switch(typeof(swtsc));
-		Assert.Equal("swltrip", TurnType());
-		Turned("swltrip", 60);
-	}
-
-	[Fact]
-	public void P3_swtsc_SomethingAtItsDotRefuses()
-	{
-		Switch(typeof(swtsc));
-		Block(2);
-		Press("left");
-		Refused();
-		Assert.Contains("no1", clips);
-	}
-
-	[Fact]
-	public void P3_swxsc_TurnsAndSendsTheMarkerOnOnce()
-	{
-		Switch(typeof(swxsc));
-		Assert.Equal("swltrip", TurnType());
-		Turned("swltrip", 60);
-	}
-
-	[Fact]
-	public void P3_swxsc_AHoleUnderItsDotRefuses()
-	{
-		Switch(typeof(swxsc));
-		Block(4, hole: true);
-		Press("left");
-		Refused();
-		Assert.Contains("no1", clips);
+		if (clip != null) Assert.Contains(clip, clips);
 	}
 
 	// The marker stands on the switch with that heading, as startwalk leaves it after a "sw_-" ahead.

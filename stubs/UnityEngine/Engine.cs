@@ -16,7 +16,7 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static readonly List<Object> doomed = new List<Object>();
 		internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
-		internal static int building;
+		internal static int building, frameCount;
 		internal static string pendingLevel;
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
@@ -90,13 +90,15 @@ namespace UnityEngine
 
 		internal static void Frame()
 		{
+			frameCount++;
 			foreach (MonoBehaviour mb in behaviours.ToArray())
 				if (!mb.started && mb.awoken && Live(mb)) { mb.started = true; Call(mb, "Start", false, null); }
 			Triggers();
 			foreach (MonoBehaviour mb in behaviours.ToArray()) if (mb.started && Live(mb)) Call(mb, "Update", false, null);
 			foreach (Coroutine c in coroutines.ToArray())
 			{
-				if (!coroutines.Contains(c)) continue;
+				// One started or resumed in this frame goes on in a later one.
+				if (!coroutines.Contains(c) || c.frame == frameCount) continue;
 				if (c.owner.destroyed || !c.owner.gameObject.activeInHierarchy) { coroutines.Remove(c); continue; }
 				c.waited += Time.deltaTime;
 				if (c.waited >= c.wait && !c.Step()) coroutines.Remove(c);

@@ -122,7 +122,6 @@ namespace UnityEngine
 		public Material[] materials = new Material[] { new Material("Default") };
 		public Vector3 center;
 		public Vector3 size = Vector3.one;
-		public bool enabled = true;
 		public Material material { get { return materials[0]; } }
 		public Material sharedMaterial { get { return materials[0]; } }
 		public Bounds bounds { get { return Physics.Box(transform, center, size); } }

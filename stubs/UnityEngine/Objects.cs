@@ -160,9 +160,11 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal float wait, waited;
+		internal int frame;
 
 		internal bool Step()
 		{
+			frame = Engine.frameCount;
 			if (!routine.MoveNext()) return false;
 			WaitForSeconds w = routine.Current as WaitForSeconds;
 			wait = w != null ? w.seconds : 0;
@@ -198,7 +200,6 @@ namespace UnityEngine
 			}
 		}
 
-		public int childCount { get { return children.Count; } }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		// A direct child by name, active or not.

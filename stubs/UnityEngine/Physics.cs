@@ -17,9 +17,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public Vector3 point;
-		public float distance;
-		public Transform transform { get { return collider.transform; } }
 	}
 
 	public class Camera : Behaviour
@@ -99,7 +96,7 @@ namespace UnityEngine
 				}
 				if (miss || inside || far <= 0 || far < near) continue;
 				float t = Math.Max(near, 0);
-				if (t <= best) { best = t; hit.collider = c; hit.distance = t; hit.point = origin + d * t; }
+				if (t <= best) { best = t; hit.collider = c; }
 			}
 			return hit.collider != null;
 		}
