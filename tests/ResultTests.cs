@@ -206,8 +206,9 @@ public class ResultTests : World
 	{
 		Host.levelLoaded = level =>
 		{
-			Obj("ScoreLabel").AddComponent<UILabel>();
-			GameObject.Find("ScoreLabel").gameObject.AddComponent<ScorePrint>();
+			GameObject score = Obj("ScoreLabel");
+			score.AddComponent<UILabel>();
+			score.AddComponent<ScorePrint>();
 		};
 		Host.Build(() => { former = Obj("GeneralSetup").AddComponent<LevelFormer>(); former.hardness = "Easy"; Sfx(); });
 		Host.Frame();
