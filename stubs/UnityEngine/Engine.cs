@@ -58,13 +58,18 @@ namespace UnityEngine
 			return true;
 		}
 
-		internal static void SendMessage(GameObject go, string name, bool hasValue, object value)
+		// Calls the method on every behaviour of the object; false when none has it.
+		static bool Tell(GameObject go, string name, bool hasValue, object value)
 		{
 			bool received = false;
-			if (go.activeInHierarchy)
-				foreach (Component c in go.components.ToArray())
-					if (c is MonoBehaviour && !c.destroyed) received |= Call((MonoBehaviour)c, name, hasValue, value);
-			if (!received) Debug.Log("SendMessage " + name + " has no receiver!");
+			foreach (Component c in go.components.ToArray())
+				if (c is MonoBehaviour && !c.destroyed) received |= Call((MonoBehaviour)c, name, hasValue, value);
+			return received;
+		}
+
+		internal static void SendMessage(GameObject go, string name, bool hasValue, object value)
+		{
+			if (!go.activeInHierarchy || !Tell(go, name, hasValue, value)) Debug.Log("SendMessage " + name + " has no receiver!");
 		}
 
 		internal static void Awake(MonoBehaviour mb)
@@ -129,10 +134,8 @@ namespace UnityEngine
 
 		static void Touch(Collider a, Collider b, string message)
 		{
-			foreach (Component c in a.gameObject.components.ToArray())
-				if (c is MonoBehaviour && !c.destroyed) Call((MonoBehaviour)c, message, true, b);
-			foreach (Component c in b.gameObject.components.ToArray())
-				if (c is MonoBehaviour && !c.destroyed) Call((MonoBehaviour)c, message, true, a);
+			Tell(a.gameObject, message, true, b);
+			Tell(b.gameObject, message, true, a);
 		}
 
 		static void Remove(GameObject go)
