@@ -56,7 +56,11 @@ static class Program
 		Host.Frame();
 		Host.Click(GameObject.Find("Start"));
 		Host.Frame();
-		if (!Host.Click(GameObject.Find(difficulty))) Console.WriteLine("no difficulty button named " + difficulty);
+		if (!Host.Click(GameObject.Find(difficulty)))
+		{
+			Console.WriteLine("no difficulty button named " + difficulty);
+			Environment.Exit(1);
+		}
 		Host.Frame();
 		AudioSource audio = GameObject.Find("SFX").audio;
 		Console.WriteLine("difficulty: " + GameObject.Find("GeneralSetup").GetComponent<LevelFormer>().hardness);
