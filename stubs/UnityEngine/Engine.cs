@@ -79,6 +79,13 @@ namespace UnityEngine
 			Call(mb, "Awake", false, null);
 		}
 
+		// Queued while objects are put in, else awakes now when active.
+		internal static void Wake(MonoBehaviour mb)
+		{
+			if (building > 0) pendingAwake.Add(mb);
+			else if (mb.gameObject.activeInHierarchy) Awake(mb);
+		}
+
 		static bool Live(MonoBehaviour mb) { return !mb.destroyed && mb.enabled && mb.gameObject.activeInHierarchy; }
 
 		// Puts in objects as a loaded level does: each awakes once all are made.

@@ -78,8 +78,7 @@ namespace UnityEngine
 			if (mb != null)
 			{
 				Engine.behaviours.Add(mb);
-				if (Engine.building > 0) Engine.pendingAwake.Add(mb);
-				else if (activeInHierarchy) Engine.Awake(mb);
+				Engine.Wake(mb);
 			}
 			return c;
 		}
@@ -95,11 +94,7 @@ namespace UnityEngine
 				MonoBehaviour mb = c as MonoBehaviour;
 				if (mb == null) continue;
 				if (!state) Engine.coroutines.RemoveAll(r => r.owner == mb);
-				else if (!mb.awoken && activeInHierarchy)
-				{
-					if (Engine.building > 0) Engine.pendingAwake.Add(mb);
-					else Engine.Awake(mb);
-				}
+				else if (!mb.awoken && activeInHierarchy) Engine.Wake(mb);
 			}
 		}
 
