@@ -1,6 +1,6 @@
 // The start: does the engine's part and no more. It puts in the first level's objects, runs frames,
 // puts in the main menu when level "main" loads, then clicks Start and a difficulty (the argument,
-// Beginner when none is given) as a player does.
+// Beginner when none is given) as a player does. It ends with exit code 1 when no button has that name.
 using System;
 using StandIn;
 using UnityEngine;
