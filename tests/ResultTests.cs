@@ -118,6 +118,18 @@ public class ResultTests : World
 	}
 
 	[Fact]
+	public void M6_TheLastStageReachedThroughContinueEndsTheSetOnceThenReplays()
+	{
+		Run(9, 9);
+		Score();
+		Assert.True(info.finished);
+		Assert.False(info.replay);
+		Click("mretry");
+		Score();
+		Assert.True(info.replay);
+	}
+
+	[Fact]
 	public void M6_ExitAfterANewStageGoesToMainAndRetryReloadsTheStage()
 	{
 		Run(0, 0);
@@ -125,6 +137,7 @@ public class ResultTests : World
 		Click("mretry");
 		Assert.Equal("stage13", Application.loadedLevelName);
 		Score();
+		Assert.Equal(1, PlayerPrefs.GetInt("cur_stage"));
 		Click("mexit");
 		Assert.Equal("main", Application.loadedLevelName);
 	}

@@ -101,6 +101,32 @@ public class SwitchTests : Stage
 		tesmove.swblock = true;
 	}
 
+	[Fact]
+	public void P3_AnSwtlscAtYaw270ThatReadsALittleOffStillTakesTheMarker()
+	{
+		MonoBehaviour s = Switch(typeof(swtlsc));
+		sw.transform.localEulerAngles = new Vector3(270, 269.99f, 0);
+		OnSwitch(0);
+		Host.Frame(2);
+		Assert.True((bool)Get(s, "en_rot"));
+	}
+
+	// The pad held on arrival leaves tesmove's stop pending; a refusal clears it, so its clip stays.
+	[Fact]
+	public void P3_AnSwtoscAtYaw0RefusingHeading90KeepsTheRefusalClip()
+	{
+		Switch(typeof(swtosc));
+		sw.transform.localEulerAngles = new Vector3(270, 0, 0);
+		GameObject.Find("langle").transform.localEulerAngles = new Vector3(0, 90, 0);
+		Vector3 dot3 = GameObject.Find("dot3").transform.position;
+		Cell("block", "wall", dot3.x, dot3.z, dot3.y, 4);
+		OnSwitch(90);
+		tesmove.itstop = true;
+		Host.Frame(3);
+		Assert.Equal(new Vector3(-30, 15, 30), marker.transform.position);
+		Assert.True(lo.animation.IsPlaying("no3"));
+	}
+
 	public static readonly TheoryData<Type> all = new TheoryData<Type> { typeof(swtdsc), typeof(swtlsc), typeof(swtosc), typeof(swtsc), typeof(swxsc) };
 	public static readonly TheoryData<Type> shifting = new TheoryData<Type> { typeof(swtosc), typeof(swtsc), typeof(swxsc) };
 

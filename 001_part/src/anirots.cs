@@ -31,7 +31,7 @@ public class anirots : MonoBehaviour {
 			rot.y = Mathf.MoveTowardsAngle(rot.y, target, speed*Time.deltaTime);
 			transform.localEulerAngles = rot;
 			// The turn ends snapped on the marker's heading, and the waiting scripts go on.
-			if (Mathf.Approximately(transform.localEulerAngles.y, target)){
+			if (Mathf.Approximately(rot.y, target)){
 				rot.y = target;
 				transform.localEulerAngles = rot;
 				ani_wait = false;

@@ -74,9 +74,8 @@ public class levelchange : MonoBehaviour {
 			fp.y = frame.transform.position.y + 300*Time.deltaTime;
 			frame.transform.position = fp;
 			Vector3 tp = text.transform.position;
-			// The text follows the frame's y, not its own, so it stays level with the frame as
-			// both rise.
-			tp.y = frame.transform.position.y + 300*Time.deltaTime;
+			// The text rises from its own y, like the cube and the frame, so it keeps its offset.
+			tp.y = text.transform.position.y + 300*Time.deltaTime;
 			text.transform.position = tp;
 			
 			// The cube, frame and text are hidden once the cube's local y passes 0.2.

@@ -220,9 +220,10 @@ public class swtdsc : UnityEngine.MonoBehaviour
 				// rather than forward 270.
 				angle = (UnityEngine.Mathf.MoveTowardsAngle(((UnityEngine.Component)(transform)).transform.localEulerAngles.y,target,speed * UnityEngine.Time.deltaTime));  
 				((UnityEngine.Component)(transform)).transform.localEulerAngles = new UnityEngine.Vector3 (270, angle, 0);   
-				// Snapping to the exact target lets the rounded yaw match one of the four cases
-				// next time.
-				if (UnityEngine.Mathf.Approximately (((UnityEngine.Component)(transform)).transform.localEulerAngles.y, target)) {
+				// The step's own result is compared, as a yaw read back near 360 misses a target
+				// of 0. Snapping to the exact target lets the rounded yaw match one of the four
+				// cases next time.
+				if (UnityEngine.Mathf.Approximately (angle, target)) {
 					((UnityEngine.Component)(transform)).transform.localEulerAngles = new UnityEngine.Vector3 (270, target, 0);   
 					en_rot = false;
 				}

@@ -282,9 +282,8 @@ public class swtlsc : UnityEngine.MonoBehaviour
 				String tag = startwalk.hcname;
 				if (tag == "col1") {
 					if (UnityEngine.Mathf.Round (marker.localEulerAngles.y) == 180) {
-						// This compares the unrounded yaw, so nothing happens unless it reads
-						// exactly 270. sw_open is still cleared below.
-						if ( transform.localEulerAngles.y == 270 ) {
+						// This compares the rounded yaw, so a reading a little off 270 still counts.
+						if ( ang == 270 ) {
 							if ( UnityEngine.Physics.CheckCapsule (dot2.position, dot3.position, 0.2f) || UnityEngine.Physics.CheckCapsule (dot4.position, dot5.position, 0.2f)) {
 								en_rot = false;
 								UnityEngine.Vector3 new_pos = marker.position;
@@ -299,7 +298,7 @@ public class swtlsc : UnityEngine.MonoBehaviour
 							}
 						}
 					} else if (UnityEngine.Mathf.Round (marker.localEulerAngles.y) == 0) {
-						if ( transform.localEulerAngles.y == 270 ) {
+						if ( ang == 270 ) {
 							if ( UnityEngine.Physics.CheckCapsule (dot1.position, dot2.position, 0.2f) || UnityEngine.Physics.CheckCapsule (dot5.position, dot6.position, 0.2f)) {
 								en_rot = false;
 								UnityEngine.Vector3 new_pos = marker.position;
@@ -317,7 +316,7 @@ public class swtlsc : UnityEngine.MonoBehaviour
 					sw_open = false;
 				} else if (tag == "col2") {
 					if (UnityEngine.Mathf.Round (marker.localEulerAngles.y) == 180) {
-						if ( transform.localEulerAngles.y == 270 ) {
+						if ( ang == 270 ) {
 							if ( UnityEngine.Physics.CheckCapsule (dot1.position, dot2.position, 0.2f) || UnityEngine.Physics.CheckCapsule (dot5.position, dot6.position, 0.2f)) {
 								en_rot = false;
 								UnityEngine.Vector3 new_pos = marker.position;
@@ -332,7 +331,7 @@ public class swtlsc : UnityEngine.MonoBehaviour
 							}
 						}
 					} else if (UnityEngine.Mathf.Round (marker.localEulerAngles.y) == 0) {
-						if ( transform.localEulerAngles.y == 270 ) {
+						if ( ang == 270 ) {
 							if ( UnityEngine.Physics.CheckCapsule (dot2.position, dot3.position, 0.2f) || UnityEngine.Physics.CheckCapsule (dot4.position, dot5.position, 0.2f)) {
 								en_rot = false;
 								UnityEngine.Vector3 new_pos = marker.position;
@@ -370,9 +369,10 @@ public class swtlsc : UnityEngine.MonoBehaviour
 				// 0 with target 270, the switch turns back 90 degrees.
 				angle = (UnityEngine.Mathf.MoveTowardsAngle(((UnityEngine.Component)(transform)).transform.localEulerAngles.y+cory,target,speed * UnityEngine.Time.deltaTime));  
 				((UnityEngine.Component)(transform)).transform.localEulerAngles = new UnityEngine.Vector3 (270, angle, 0);   
-				// Snapping to the exact target keeps the rounded yaw, and the exact 270
-				// comparison, matching on the next evaluation.
-				if (UnityEngine.Mathf.Approximately (((UnityEngine.Component)(transform)).transform.localEulerAngles.y, target)) {
+				// The step's own result is compared, as a yaw read back near 360 misses a target
+				// of 0. Snapping to the exact target keeps the rounded yaw matching on the next
+				// evaluation.
+				if (UnityEngine.Mathf.Approximately (angle, target)) {
 					((UnityEngine.Component)(transform)).transform.localEulerAngles = new UnityEngine.Vector3 (270, target, 0);   
 					en_rot = false;
 				}

@@ -150,6 +150,7 @@ public class swtosc : UnityEngine.MonoBehaviour
                                 marker.position = pos;
                             }
                             startwalk.unblock = true;
+                            tesmove.itstop = false;
                             // Refusals found by the two capsules play "no3", and those that can
                             // involve a hole play "no1".
                             lo.animation.CrossFade("no3");
@@ -653,9 +654,10 @@ public class swtosc : UnityEngine.MonoBehaviour
             // All three Euler angles are rewritten here, so X is forced to 270 and Z to 0 on every
             // frame this runs.
             transform.localEulerAngles = new UnityEngine.Vector3(270, angle, 0);
-            // The turn ends once the heading matches target. Until then en_rot keeps this block
-            // running every frame, independent of the trigger.
-            if (UnityEngine.Mathf.Approximately(transform.localEulerAngles.y, target))
+            // The turn ends once the step lands on target (a yaw read back near 360 would miss a
+            // target of 0). Until then en_rot keeps this block running every frame, independent
+            // of the trigger.
+            if (UnityEngine.Mathf.Approximately(angle, target))
                 en_rot = false;
         }
     }

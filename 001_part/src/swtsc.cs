@@ -657,11 +657,11 @@ public class swtsc : MonoBehaviour
             angle = Mathf.MoveTowardsAngle(transform.localEulerAngles.y + cory, target, speed * Time.deltaTime);
             // The X angle of 270 is kept fixed while only Y is driven.
             transform.localEulerAngles = new Vector3(270, angle, 0);
-            // The angle is snapped exactly to target once it is approximately there, so the next
-            // rounded facing check in Update sees a clean 0, 90, 180 or 270. Mathf.Approximately
-            // is very tight, so this relies on MoveTowardsAngle landing exactly on target.
+            // The angle is snapped exactly to target once the step lands there, so the next
+            // rounded facing check in Update sees a clean 0, 90, 180 or 270. The step is compared
+            // rather than the yaw read back, which can read near 360 for a target of 0.
             // Clearing en_rot ends the turn.
-            if(Mathf.Approximately(transform.localEulerAngles.y, target))
+            if(Mathf.Approximately(angle, target))
             {
                 transform.localEulerAngles = new Vector3(270, target, 0);
                 en_rot = false;

@@ -1116,7 +1116,8 @@ using UnityEngine;
 				transform.localEulerAngles = new Vector3(270,angle,0);
 				
 				// 轉向停止
-				if (Mathf.Approximately(transform.localEulerAngles.y, target))
+				// The step is compared, as a yaw read back near 360 misses a target of 0.
+				if (Mathf.Approximately(angle, target))
 				{
 					// Snaps to the exact target so that the rounded angY test matches a right
 					// angle on later frames. Clearing en_rot ends the turn until a check starts

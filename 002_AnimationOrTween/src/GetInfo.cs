@@ -42,7 +42,7 @@ public class GetInfo : MonoBehaviour
 		CalcScore();
 		LevelFormer lf1 = GameObject.Find("GeneralSetup").GetComponent<LevelFormer>();
 		// Not the last stage. If the next stage is already unlocked, this is a replay. Otherwise
-		// the next stage is unlocked by advancing index and saving cur_stage.
+		// the next stage is unlocked by saving cur_stage; index moves on only when Next starts it.
 		if(lf1.index+1 != lf1.stages.Length)
 		{
 			if(lf1.state[lf1.index+1]==1)
@@ -52,21 +52,22 @@ public class GetInfo : MonoBehaviour
 			else
 			{
 				replay = false;
-				lf1.index++;
-				PlayerPrefs.SetInt("cur_stage",lf1.index);
+				PlayerPrefs.SetInt("cur_stage",lf1.index+1);
 				PlayerPrefs.Save();
 			}
 		}
 		else
 		{
-			// Last stage: a replay if it was already unlocked, otherwise the run is finished.
-			if(lf1.state[lf1.index]==1)
+			// Last stage: a replay if the saved progress is already past it, otherwise the run is
+			// finished and that is saved.
+			if(PlayerPrefs.GetInt("cur_stage") > lf1.index)
 			replay = true;
 			else
 			{
 				replay = false;
 				finished = true;
-				
+				PlayerPrefs.SetInt("cur_stage",lf1.index+1);
+				PlayerPrefs.Save();
 			}
 		}
 	}
@@ -124,8 +125,8 @@ public class GetInfo : MonoBehaviour
 					}
 					else if(!finished)
 					{
-						// Init has already advanced index, so this starts the next stage.
-						lf.StartLevel(lf.index);
+						// Init has saved the next stage as unlocked, so this moves on and starts it.
+						lf.StartLevel(++lf.index);
 					}
 					else
 					{

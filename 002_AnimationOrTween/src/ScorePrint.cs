@@ -30,9 +30,13 @@ public class ScorePrint : MonoBehaviour {
 		while (true)
 		{
 			TimeCount();
-			// The wait scales with timeScale while WaitForSeconds already runs in scaled time, so
-			// at timeScale 0.5 a tick takes 0.5 / 0.5 = 1 real... no longer one second.
-			yield return new WaitForSeconds(1.0f*Time.timeScale);
+			// WaitForSeconds runs in scaled time, so a wait scaled by timeScale is one real second
+			// at any running speed; while time stands still (timeScale 0) the clock waits.
+			do
+			{
+				yield return new WaitForSeconds(1.0f*Time.timeScale);
+			}
+			while (Time.timeScale == 0);
 		}
 	}
 	void TimeCount()

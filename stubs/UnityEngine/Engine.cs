@@ -169,7 +169,7 @@ namespace UnityEngine
 			foreach (Object o in gone)
 			{
 				if (o is GameObject) { if (!((GameObject)o).destroyed) Remove((GameObject)o); }
-				else if (!((Component)o).destroyed) Remove((Component)o);
+				else if (o is Component && !((Component)o).destroyed) Remove((Component)o);
 			}
 			if (pendingLevel == null) return;
 			string level = pendingLevel;
