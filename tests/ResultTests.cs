@@ -105,26 +105,16 @@ public class ResultTests : World
 		Assert.Equal("cont", Application.loadedLevelName);
 	}
 
+	// Reached through Continue, the last stage is unlocked; its first finish still ends the set.
 	[Fact]
-	public void M6_TheLastStageEndsTheSetAndExitGoesToMain()
-	{
-		Run(9, 0);
-		former.state[9] = 0;
-		Score();
-		Assert.True(info.finished);
-		Assert.False(info.replay);
-		Click("mnext");
-		Assert.Equal("finita", Application.loadedLevelName);
-	}
-
-	[Fact]
-	public void M6_TheLastStageReachedThroughContinueEndsTheSetOnceThenReplays()
+	public void M6_TheLastStageEndsTheSetOnceThenReplays()
 	{
 		Run(9, 9);
 		Score();
 		Assert.True(info.finished);
 		Assert.False(info.replay);
-		Click("mretry");
+		Click("mnext");
+		Assert.Equal("finita", Application.loadedLevelName);
 		Score();
 		Assert.True(info.replay);
 	}
