@@ -24,7 +24,7 @@ public class swtdsc : UnityEngine.MonoBehaviour
 	public virtual void Awake ()
 	{
 		// Looked up once here. AudioPlay needs an sfx_driver component on the object named SFX.
-		SFX = ((UnityEngine.GameObject)(UnityEngine.GameObject.Find ("SFX")));
+		SFX = UnityEngine.GameObject.Find ("SFX");
 	}
 
 	public virtual void AudioPlay()
@@ -32,7 +32,7 @@ public class swtdsc : UnityEngine.MonoBehaviour
 		// This limits the sound to once per turn. Update sets play back to true each time it
 		// evaluates the marker.
 		if (play) {
-			sfx_driver SF = ((sfx_driver)(SFX.GetComponent (typeof(sfx_driver))));
+			sfx_driver SF = (sfx_driver)SFX.GetComponent (typeof(sfx_driver));
 			SF.SFX_player (SF.switched);
 			play = false;
 		}
@@ -72,7 +72,7 @@ public class swtdsc : UnityEngine.MonoBehaviour
 			tesmove.c_type = "swstrip";
 			// The yaw is rounded so it can match 0, 90, 180 or 270 exactly. Any other reading
 			// skips the whole check.
-			float ang = UnityEngine.Mathf.Round (((UnityEngine.Component)(transform)).transform.localEulerAngles.y);
+			float ang = UnityEngine.Mathf.Round (transform.localEulerAngles.y);
 			if (ang == 0) {
 				play = true;
 				if (UnityEngine.Mathf.Round (marker.localEulerAngles.y) == 90) {
@@ -202,7 +202,7 @@ public class swtdsc : UnityEngine.MonoBehaviour
 			}
 		}
 		if (en_rot) {
-			UnityEngine.GameObject LO = ((UnityEngine.GameObject)(UnityEngine.GameObject.Find ("lo")));
+			UnityEngine.GameObject LO = UnityEngine.GameObject.Find ("lo");
 			// The turn waits until the walk animation is past 34 percent, so the switch moves in
 			// step with the walk.
 			if (LO.animation[tesmove.w_type].normalizedTime > 0.34f) {
@@ -218,13 +218,13 @@ public class swtdsc : UnityEngine.MonoBehaviour
 			
 				// MoveTowardsAngle takes the shorter way round, so 0 to 270 turns back 90 degrees
 				// rather than forward 270.
-				angle = (UnityEngine.Mathf.MoveTowardsAngle(((UnityEngine.Component)(transform)).transform.localEulerAngles.y,target,speed * UnityEngine.Time.deltaTime));  
-				((UnityEngine.Component)(transform)).transform.localEulerAngles = new UnityEngine.Vector3 (270, angle, 0);   
+				angle = UnityEngine.Mathf.MoveTowardsAngle(transform.localEulerAngles.y,target,speed * UnityEngine.Time.deltaTime);  
+				transform.localEulerAngles = new UnityEngine.Vector3 (270, angle, 0);   
 				// The step's own result is compared, as a yaw read back near 360 misses a target
 				// of 0. Snapping to the exact target lets the rounded yaw match one of the four
 				// cases next time.
 				if (UnityEngine.Mathf.Approximately (angle, target)) {
-					((UnityEngine.Component)(transform)).transform.localEulerAngles = new UnityEngine.Vector3 (270, target, 0);   
+					transform.localEulerAngles = new UnityEngine.Vector3 (270, target, 0);   
 					en_rot = false;
 				}
 			}

@@ -30,7 +30,7 @@ public class swtlsc : UnityEngine.MonoBehaviour
 	public bool play = true;
 	public virtual void Awake ()
 	{
-		SFX = ((UnityEngine.GameObject)(UnityEngine.GameObject.Find ("SFX")));
+		SFX = UnityEngine.GameObject.Find ("SFX");
 	}
 
 	public virtual void AudioPlay()
@@ -38,7 +38,7 @@ public class swtlsc : UnityEngine.MonoBehaviour
 		// This limits the sound to once per turn. Update sets play back to true each time it
 		// evaluates the marker.
 		if (play) {
-			sfx_driver SF = ((sfx_driver)(SFX.GetComponent (typeof(sfx_driver))));
+			sfx_driver SF = (sfx_driver)SFX.GetComponent (typeof(sfx_driver));
 			SF.SFX_player (SF.switched);
 			play = false;
 		}
@@ -353,7 +353,7 @@ public class swtlsc : UnityEngine.MonoBehaviour
 		if (en_rot) {
 			// Looked up every frame of the turn. It needs an object named lo with a legacy
 			// Animation holding the state named by tesmove.w_type.
-			UnityEngine.GameObject LO = ((UnityEngine.GameObject)(UnityEngine.GameObject.Find ("lo")));
+			UnityEngine.GameObject LO = UnityEngine.GameObject.Find ("lo");
 			// The turn waits until the walk animation is past 34 percent, so the switch moves in
 			// step with the walk.
 			if (LO.animation[tesmove.w_type].normalizedTime > 0.34f) {
@@ -367,13 +367,13 @@ public class swtlsc : UnityEngine.MonoBehaviour
 			
 				// MoveTowardsAngle takes the shorter way round after cory is added. Starting from
 				// 0 with target 270, the switch turns back 90 degrees.
-				angle = (UnityEngine.Mathf.MoveTowardsAngle(((UnityEngine.Component)(transform)).transform.localEulerAngles.y+cory,target,speed * UnityEngine.Time.deltaTime));  
-				((UnityEngine.Component)(transform)).transform.localEulerAngles = new UnityEngine.Vector3 (270, angle, 0);   
+				angle = UnityEngine.Mathf.MoveTowardsAngle(transform.localEulerAngles.y+cory,target,speed * UnityEngine.Time.deltaTime);  
+				transform.localEulerAngles = new UnityEngine.Vector3 (270, angle, 0);   
 				// The step's own result is compared, as a yaw read back near 360 misses a target
 				// of 0. Snapping to the exact target keeps the rounded yaw matching on the next
 				// evaluation.
 				if (UnityEngine.Mathf.Approximately (angle, target)) {
-					((UnityEngine.Component)(transform)).transform.localEulerAngles = new UnityEngine.Vector3 (270, target, 0);   
+					transform.localEulerAngles = new UnityEngine.Vector3 (270, target, 0);   
 					en_rot = false;
 				}
 			}

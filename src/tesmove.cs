@@ -44,7 +44,7 @@ public class tesmove : UnityEngine.MonoBehaviour
     {
         // Looked up by name once, so the sound helpers below throw if no object called SFX exists
         // when this awakes.
-        this.SFX = (UnityEngine.GameObject)global::UnityEngine.GameObject.Find("SFX");
+        this.SFX = UnityEngine.GameObject.Find("SFX");
         this.st_type = "lstop";
         tesmove.swblock = false;
         tesmove.c_type = "start";
@@ -116,7 +116,7 @@ public class tesmove : UnityEngine.MonoBehaviour
         }
         if (!tesmove.swblock)
         {
-            if (!global::UnityEngine.Input.GetMouseButton(0))
+            if (!UnityEngine.Input.GetMouseButton(0))
             {
                 // Releasing the button during a plain walk sets tblock; untblock or the idle
                 // fallback clears it again.
@@ -130,7 +130,7 @@ public class tesmove : UnityEngine.MonoBehaviour
                 tesmove.itstop = true;
                 // Rounded so small float drift in the marker's rotation still matches one of the
                 // four cardinal angles exactly.
-                float angle = global::UnityEngine.Mathf.Round(this.marker.localEulerAngles.y);
+                float angle = UnityEngine.Mathf.Round(this.marker.localEulerAngles.y);
                 // a is the near side and b the far side along the travel axis, ordered so that a <
                 // b means the stoper has not yet reached the marker whichever way it faces. Any
                 // other angle leaves a and b from the previous frame.
@@ -173,7 +173,7 @@ public class tesmove : UnityEngine.MonoBehaviour
                     this.a_speed = 0.9f;
                     // Speed is scaled by deltaTime here, so it is a per-frame distance; 36 units
                     // per second at 60 fps gives 0.6 per frame.
-                    tesmove.Speed = 36f * global::UnityEngine.Time.deltaTime;
+                    tesmove.Speed = 36f * UnityEngine.Time.deltaTime;
                 }
                 else
                 {
@@ -184,7 +184,7 @@ public class tesmove : UnityEngine.MonoBehaviour
                         tesmove.w_type = "drag";
                         this.n_time = 0.8f;
                         this.a_speed = 1.2f;
-                        tesmove.Speed = 36f * global::UnityEngine.Time.deltaTime;
+                        tesmove.Speed = 36f * UnityEngine.Time.deltaTime;
                     }
                     else
                     {
@@ -217,7 +217,7 @@ public class tesmove : UnityEngine.MonoBehaviour
                                 this.n_time = 0.5f;
                                 this.a_speed = 0.9f;
                                 this.st_type = "rstops";
-                                tesmove.Speed = 36f * global::UnityEngine.Time.deltaTime;
+                                tesmove.Speed = 36f * UnityEngine.Time.deltaTime;
                             }
                         }
                     }
@@ -230,7 +230,7 @@ public class tesmove : UnityEngine.MonoBehaviour
                 }
                 string tripType;
                 float markerZ;
-                global::UnityEngine.Vector3 stoperPosition;
+                UnityEngine.Vector3 stoperPosition;
                 if (this.a < this.b)
                 {
                     if (this.animation.IsPlaying(this.s_type))
@@ -245,7 +245,7 @@ public class tesmove : UnityEngine.MonoBehaviour
                         }
                         else
                         {
-                            tesmove.Speed = 24f * global::UnityEngine.Time.deltaTime;
+                            tesmove.Speed = 24f * UnityEngine.Time.deltaTime;
                             tesmove.itstart = false;
                         }
                         this.stoper.position = this.stoper.position + this.stoper.forward * tesmove.Speed;
@@ -266,25 +266,25 @@ public class tesmove : UnityEngine.MonoBehaviour
                                     // speed.
                                     if (!(this.animation[tesmove.w_type].normalizedTime > 0.2f))
                                     {
-                                        tesmove.Speed = 0 * global::UnityEngine.Time.deltaTime;
+                                        tesmove.Speed = 0 * UnityEngine.Time.deltaTime;
                                     }
                                     else
                                     {
                                         if (this.animation[tesmove.w_type].normalizedTime > 0.2f && this.animation[tesmove.w_type].normalizedTime < 0.3f)
                                         {
-                                            tesmove.Speed = 10f * global::UnityEngine.Time.deltaTime;
+                                            tesmove.Speed = 10f * UnityEngine.Time.deltaTime;
                                         }
                                         else
                                         {
                                             if (this.animation[tesmove.w_type].normalizedTime > 0.3f && this.animation[tesmove.w_type].normalizedTime < 0.46f)
                                             {
-                                                tesmove.Speed = 50f * global::UnityEngine.Time.deltaTime;
+                                                tesmove.Speed = 50f * UnityEngine.Time.deltaTime;
                                             }
                                             else
                                             {
                                                 if (this.animation[tesmove.w_type].normalizedTime > 0.46f)
                                                 {
-                                                    tesmove.Speed = 100f * global::UnityEngine.Time.deltaTime;
+                                                    tesmove.Speed = 100f * UnityEngine.Time.deltaTime;
                                                 }
                                             }
                                         }
@@ -301,13 +301,13 @@ public class tesmove : UnityEngine.MonoBehaviour
                                         // the previous speed is kept.
                                         if (!(this.animation[tesmove.w_type].normalizedTime > 0.1f))
                                         {
-                                            tesmove.Speed = 40f * global::UnityEngine.Time.deltaTime;
+                                            tesmove.Speed = 40f * UnityEngine.Time.deltaTime;
                                         }
                                         else
                                         {
                                             if (this.animation[tesmove.w_type].normalizedTime > 0.12f)
                                             {
-                                                tesmove.Speed = 100f * global::UnityEngine.Time.deltaTime;
+                                                tesmove.Speed = 100f * UnityEngine.Time.deltaTime;
                                             }
                                         }
                                         this.animation[tesmove.w_type].speed = 1.1f;
@@ -344,7 +344,7 @@ public class tesmove : UnityEngine.MonoBehaviour
                     this.move_count++;
                     // Stop animations and box sounds play only when input is released on arrival;
                     // while held, unblock is still set so the next target can be taken.
-                    if (!global::UnityEngine.Input.GetMouseButton(0))
+                    if (!UnityEngine.Input.GetMouseButton(0))
                     {
                         if (tesmove.c_type != "start")
                         {
@@ -357,7 +357,7 @@ public class tesmove : UnityEngine.MonoBehaviour
                         {
                             this.animation.CrossFade(this.st_type);
                         }
-                        tesmove.Speed = 0 * global::UnityEngine.Time.deltaTime;
+                        tesmove.Speed = 0 * UnityEngine.Time.deltaTime;
                     }
                     startwalk.unblock = true;
                 }
