@@ -103,7 +103,6 @@ public class CamPos : UnityEngine.MonoBehaviour {
     }
     
     public virtual void Update() {
-        var t = true;
         // The positions themselves are compared, so the camera eases on until it stands on the
         // target, whatever its distance from the origin.
         if (cam.localPosition != target) {
@@ -111,7 +110,7 @@ public class CamPos : UnityEngine.MonoBehaviour {
             // covering roughly 3% of the remaining gap each frame.
             cam.localPosition = UnityEngine.Vector3.Lerp(cam.localPosition, target, UnityEngine.Time.deltaTime * 2);
             if (soundfade) {
-                if ((SFX.GetComponent<UnityEngine.AudioSource>().volume > 0) && (SFX.GetComponent<sfx_driver>().music == t)) {
+                if ((SFX.GetComponent<UnityEngine.AudioSource>().volume > 0) && SFX.GetComponent<sfx_driver>().music) {
                     // At 0.6 per second, volume falls from 1 to 0 in about 1.7 s. It only fades
                     // while the camera is still moving.
                     SFX.GetComponent<UnityEngine.AudioSource>().volume = SFX.GetComponent<UnityEngine.AudioSource>().volume - UnityEngine.Time.deltaTime * 0.6f;
@@ -127,9 +126,8 @@ public class CamPos : UnityEngine.MonoBehaviour {
     
     public virtual void stNameRot(int ang) {
         var t = UnityEngine.GameObject.Find("ExitText");
-        var n = ang;
         // Only the Y angle is replaced, and X and Z are kept.
-        var r = new UnityEngine.Vector3(t.transform.eulerAngles.x, n, t.transform.eulerAngles.z);
+        var r = new UnityEngine.Vector3(t.transform.eulerAngles.x, ang, t.transform.eulerAngles.z);
         t.transform.eulerAngles = r;
     }
     

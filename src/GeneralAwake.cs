@@ -65,8 +65,7 @@ public class GeneralAwake : UnityEngine.MonoBehaviour {
         while (i < stages.Length) {
             var swap = UnityEngine.Random.Range(1, 10);
             var s = stages[i];
-            var p = stages[swap];
-            stages[i] = p;
+            stages[i] = stages[swap];
             stages[swap] = s;
             ++i;
         }

@@ -40,19 +40,18 @@ public class GetInfo : MonoBehaviour
 		stage =lf.stage;
 		timescore = lf.timestamp;
 		CalcScore();
-		LevelFormer lf1 = GameObject.Find("GeneralSetup").GetComponent<LevelFormer>();
 		// Not the last stage. If the next stage is already unlocked, this is a replay. Otherwise
 		// the next stage is unlocked by saving cur_stage; index moves on only when Next starts it.
-		if(lf1.index+1 != lf1.stages.Length)
+		if(lf.index+1 != lf.stages.Length)
 		{
-			if(lf1.state[lf1.index+1]==1)
+			if(lf.state[lf.index+1]==1)
 			{
 				replay = true;
 			}
 			else
 			{
 				replay = false;
-				PlayerPrefs.SetInt("cur_stage",lf1.index+1);
+				PlayerPrefs.SetInt("cur_stage",lf.index+1);
 				PlayerPrefs.Save();
 			}
 		}
@@ -60,13 +59,13 @@ public class GetInfo : MonoBehaviour
 		{
 			// Last stage: a replay if the saved progress is already past it, otherwise the run is
 			// finished and that is saved.
-			if(PlayerPrefs.GetInt("cur_stage") > lf1.index)
+			if(PlayerPrefs.GetInt("cur_stage") > lf.index)
 			replay = true;
 			else
 			{
 				replay = false;
 				finished = true;
-				PlayerPrefs.SetInt("cur_stage",lf1.index+1);
+				PlayerPrefs.SetInt("cur_stage",lf.index+1);
 				PlayerPrefs.Save();
 			}
 		}

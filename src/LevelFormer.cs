@@ -141,8 +141,7 @@ public class LevelFormer : MonoBehaviour
 			// Integer Random.Range excludes the max, so rnd is 1 to 9.
 			int rnd = Random.Range(1,10);
 			int temp = stages[j];
-			int cht = stages[rnd];
-			stages[j] = cht;
+			stages[j] = stages[rnd];
 			stages[rnd] = temp;
 		}
 		// Normal and Hard always end on a fixed scene number, replacing the shuffled last entry.

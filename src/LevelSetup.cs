@@ -21,9 +21,8 @@ public class LevelSetup : UnityEngine.MonoBehaviour {
             UnityEngine.AudioListener.volume = 0;
         }
         var t = UnityEngine.GameObject.Find("UI Root (2D)");
-        var n = -200;
         // Only Y moves to -200, and X and Z are kept.
-        var i = new UnityEngine.Vector3(t.transform.localPosition.x, n, t.transform.localPosition.z);
+        var i = new UnityEngine.Vector3(t.transform.localPosition.x, -200, t.transform.localPosition.z);
         UnityEngine.GameObject.Find("UI Root (2D)").transform.localPosition = i;
     }
     

@@ -36,8 +36,7 @@ public class levelchange : MonoBehaviour {
 	}
 	
 	void OnTriggerEnter(Collider other) {
-		string tag = other.gameObject.tag;
-		if(tag == "marker"){
+		if(other.gameObject.tag == "marker"){
 			GameObject.Find("GeneralSetup").SendMessage ("SetTimer");
 			shad = GameObject.Find("shadow_lime");
 			AudioPlay(true);

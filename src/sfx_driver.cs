@@ -75,13 +75,11 @@ public class sfx_driver : MonoBehaviour {
     public void MusicLoader(int choice){
 		music = false;
 		AudioStop(cur_music);
-        int ch = choice;
-        switch(ch){
+        switch(choice){
             case 1 :
                 music = true;	
                 Music_player(music_one);
-				AudioSource cc = (AudioSource)GetComponent(typeof(AudioSource));
-				cc.mute = false;
+				audio.mute = false;
 				break;
             case 2 :
                 // The int overload excludes the max, giving 1 to 3.

@@ -44,16 +44,14 @@ public class swtdsc : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void OnTriggerStay (UnityEngine.Collider other)
 	{
-		string hc_name = other.gameObject.tag;
-		if (hc_name == "marker") {
+		if (other.gameObject.tag == "marker") {
 			sw_open = true;
 		}
 	}
 
 	public virtual void OnTriggerExit (UnityEngine.Collider other)
 	{
-		string hc_name = other.gameObject.tag;
-		if (hc_name == "marker") {
+		if (other.gameObject.tag == "marker") {
 			sw_open = false;
 		}
 	}

@@ -66,8 +66,7 @@ public class swtosc : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void OnTriggerStay(UnityEngine.Collider other)
     {
-        string _switch1 = other.gameObject.tag;
-        switch (_switch1)
+        switch (other.gameObject.tag)
         {
             case "marker":
                 sw_open = true;
@@ -77,8 +76,7 @@ public class swtosc : UnityEngine.MonoBehaviour
 
     public virtual void OnTriggerExit(UnityEngine.Collider other)
     {
-        string _switch2 = other.gameObject.tag;
-        switch (_switch2)
+        switch (other.gameObject.tag)
         {
             case "marker":
                 sw_open = false;
@@ -621,8 +619,7 @@ public class swtosc : UnityEngine.MonoBehaviour
             speed = 0;
             UnityEngine.GameObject lo;
             lo = UnityEngine.GameObject.Find("lo");
-            string _switch118 = tesmove.c_type;
-            switch (_switch118)
+            switch (tesmove.c_type)
             {
                 case "swstrip":
                     // For "swstrip" there is no turning before 34% of "swsr". It turns at 100

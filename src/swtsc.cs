@@ -53,8 +53,7 @@ public class swtsc : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerStay(Collider other)
     {
-        string ts = other.gameObject.tag;
-        if(ts == "marker") sw_open = true;
+        if(other.gameObject.tag == "marker") sw_open = true;
     }
 
     /// <summary>
@@ -63,8 +62,7 @@ public class swtsc : MonoBehaviour
     /// </summary>
     public virtual void OnTriggerExit(Collider other)
     {
-        string ts = other.gameObject.tag;
-        if(ts == "marker")
+        if(other.gameObject.tag == "marker")
         {
             sw_open = false;
             first = true;
@@ -623,8 +621,7 @@ public class swtsc : MonoBehaviour
             // the trigger.
             speed = 0;
             GameObject lo = GameObject.Find("lo");
-            string c = tesmove.c_type;
-			if(c == "swstrip")
+			if(tesmove.c_type == "swstrip")
 			{
                 // normalizedTime is the clip's progress, with 1.0 meaning one full play. The
                 // switch starts turning about a third of the way into "swsr".
@@ -641,7 +638,7 @@ public class swtsc : MonoBehaviour
 					   speed = 500f;
 				    }
                 }
-			}else if(c == "swltrip")
+			}else if(tesmove.c_type == "swltrip")
 			{
 				// The "swsl" clip drives a constant 200 degrees per second once it passes 8% of
 				// its length.

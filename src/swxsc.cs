@@ -69,11 +69,7 @@ using UnityEngine;
 		/// </summary>
 		public void OnTriggerStay(Collider other)
 		{
-			string otherTag;
-			
-			otherTag = other.gameObject.tag;
-			
-			switch( otherTag )
+			switch( other.gameObject.tag )
 			{
 				case "marker":
 				{
@@ -88,11 +84,7 @@ using UnityEngine;
 		/// </summary>
 		public void OnTriggerExit(Collider other)
 		{
-			string otherTag;
-			
-			otherTag = other.gameObject.tag;
-			
-			switch( otherTag )
+			switch( other.gameObject.tag )
 			{
 				case "marker":
 				{

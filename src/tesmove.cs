@@ -228,9 +228,6 @@ public class tesmove : UnityEngine.MonoBehaviour
                 {
                     this.animation.CrossFade(this.s_type);
                 }
-                string tripType;
-                float markerZ;
-                UnityEngine.Vector3 stoperPosition;
                 if (this.a < this.b)
                 {
                     if (this.animation.IsPlaying(this.s_type))
@@ -256,8 +253,7 @@ public class tesmove : UnityEngine.MonoBehaviour
                         {
                             if (tesmove.c_type == "swstrip" || tesmove.c_type == "swltrip")
                             {
-                                tripType = tesmove.c_type;
-                                if (tripType == "swstrip")
+                                if (tesmove.c_type == "swstrip")
                                 {
                                     this.animation.Play(tesmove.w_type);
                                     // The right slide ramps in steps by clip progress: still until
@@ -294,7 +290,7 @@ public class tesmove : UnityEngine.MonoBehaviour
                                 }
                                 else
                                 {
-                                    if (tripType == "swltrip")
+                                    if (tesmove.c_type == "swltrip")
                                     {
                                         this.animation.Play(tesmove.w_type);
                                         // The left slide starts fast at once; between 0.1 and 0.12
@@ -336,9 +332,8 @@ public class tesmove : UnityEngine.MonoBehaviour
                     }
                     // The stoper is snapped onto the marker, so the overshoot of the last step
                     // is taken back on every heading.
-                    markerZ = this.marker.position.z;
-                    stoperPosition = this.stoper.position;
-                    stoperPosition.z = markerZ;
+                    UnityEngine.Vector3 stoperPosition = this.stoper.position;
+                    stoperPosition.z = this.marker.position.z;
                     stoperPosition.x = this.marker.position.x;
                     this.stoper.position = stoperPosition;
                     this.move_count++;
