@@ -116,12 +116,12 @@ public class swtosc : UnityEngine.MonoBehaviour
             // The figure's object is looked up by name every frame. Its legacy Animation component
             // plays the refusal clips and supplies the clip times used for pacing.
             lo = UnityEngine.GameObject.Find("lo");
-            float marker_zrot;
+            float ang;
             // This is the switch's own heading, not the marker's, rounded to whole degrees. Only
             // exact 0, 90, 180 and 270 match a branch, so no decision is made mid-turn. A reading
             // of 359.6 rounds to 360 and matches none either.
-            marker_zrot = UnityEngine.Mathf.Round(transform.localEulerAngles.y);
-            if (marker_zrot == 0)
+            ang = UnityEngine.Mathf.Round(transform.localEulerAngles.y);
+            if (ang == 0)
             {
                 play = true;
                 if (sw_open)
@@ -265,7 +265,7 @@ public class swtosc : UnityEngine.MonoBehaviour
                     sw_open = false;
                 }
             }
-            else if (marker_zrot == 90)
+            else if (ang == 90)
             {
                 play = true;
                 if (UnityEngine.Mathf.Round(marker.localEulerAngles.y) == 180 && UnityEngine.Mathf.Round(langle.eulerAngles.y) == 180)
@@ -380,7 +380,7 @@ public class swtosc : UnityEngine.MonoBehaviour
                 }
                 sw_open = false;
             }
-            else if (marker_zrot == 180)
+            else if (ang == 180)
             {
                 play = true;
                 if (UnityEngine.Mathf.Round(marker.localEulerAngles.y) == 270 && UnityEngine.Mathf.Round(langle.eulerAngles.y) == 270)
@@ -495,7 +495,7 @@ public class swtosc : UnityEngine.MonoBehaviour
                 }
                 sw_open = false;
             }
-            else if (marker_zrot == 270)
+            else if (ang == 270)
             {
                 play = true;
                 if (UnityEngine.Mathf.Round(marker.localEulerAngles.y) == 0 && UnityEngine.Mathf.Round(langle.eulerAngles.y) == 0)

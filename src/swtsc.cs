@@ -84,11 +84,11 @@ public class swtsc : MonoBehaviour
             // The facing is rounded so it can be compared exactly with 0, 90, 180 or 270. A float
             // equality test on raw Euler angles would miss values such as 89.9999. A facing
             // between these four values matches no branch.
-            float z = Mathf.Round(transform.localEulerAngles.y);
+            float ang = Mathf.Round(transform.localEulerAngles.y);
             // Each facing block pairs the marker heading with the collider name in
             // startwalk.hcname. Only pairs listed here react, and any other combination leaves the
             // switch idle for this frame.
-            if(z == 0)
+            if(ang == 0)
             {
                 play = true;
                 if(Mathf.Round(marker.localEulerAngles.y) == 90 && startwalk.hcname == "col1")
@@ -229,9 +229,9 @@ public class swtsc : MonoBehaviour
                 // instead of on every rendered frame.
                 sw_open = false;
             }
-            // Same table as the z == 0 block, with every heading and target rotated by 90 degrees.
+            // Same table as the ang == 0 block, with every heading and target rotated by 90 degrees.
             // The same-collider pairs keep the same dots and the same nudge sizes.
-            if(z == 90)
+            if(ang == 90)
             {
                 play = true;
                 if(Mathf.Round(marker.localEulerAngles.y) == 180 && startwalk.hcname == "col1")
@@ -357,8 +357,8 @@ public class swtsc : MonoBehaviour
                 }
                 sw_open = false;
             }
-            // Same table rotated by 180 degrees from the z == 0 block.
-            if(z == 180)
+            // Same table rotated by 180 degrees from the ang == 0 block.
+            if(ang == 180)
             {
                 play = true;
                 if(Mathf.Round(marker.localEulerAngles.y) == 270 && startwalk.hcname == "col1")
@@ -484,8 +484,8 @@ public class swtsc : MonoBehaviour
                 }
                 sw_open = false;
             }
-            // Same table rotated by 270 degrees from the z == 0 block.
-            if(z == 270)
+            // Same table rotated by 270 degrees from the ang == 0 block.
+            if(ang == 270)
             {
                 play = true;
                 if(Mathf.Round(marker.localEulerAngles.y) == 0 && startwalk.hcname == "col1")
