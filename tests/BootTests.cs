@@ -5,7 +5,7 @@ using Xunit;
 public class BootTests : World
 {
 	[Fact]
-	public void M1_BootKeepsGeneralSetupAndSoundAndOpensMain()
+	public void BootKeepsGeneralSetupAndSoundAndOpensMain()
 	{
 		string loaded = null;
 		Host.levelLoaded = level => loaded = level;

@@ -2,7 +2,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-// The UI kit's inventory example scripts (M10).
+// The UI kit's inventory example scripts.
 public class InventoryTests : World
 {
 	static readonly InvBaseItem sword = new InvBaseItem { id = 1, name = "Sword", slot = InvBaseItem.Slot.Weapon, minItemLevel = 5, maxItemLevel = 9 };
@@ -16,7 +16,7 @@ public class InventoryTests : World
 	}
 
 	[Fact]
-	public void M10_EquipItemsEquipsTheListedItemsAndRemovesItself()
+	public void EquipItemsEquipsTheListedItemsAndRemovesItself()
 	{
 		GameObject hero = Obj("Hero");
 		Host.Build(() =>
@@ -36,7 +36,7 @@ public class InventoryTests : World
 	}
 
 	[Fact]
-	public void M10_EquipItemsUsesTheEquipmentAlreadyThere()
+	public void EquipItemsUsesTheEquipmentAlreadyThere()
 	{
 		GameObject hero = Obj("Hero");
 		InvEquipment eq = null;
@@ -52,7 +52,7 @@ public class InventoryTests : World
 	}
 
 	[Fact]
-	public void M10_EquipRandomItemEquipsAnItemOfTheFirstDatabase()
+	public void EquipRandomItemEquipsAnItemOfTheFirstDatabase()
 	{
 		GameObject b = Obj("Random");
 		Box(b, 1);
@@ -66,7 +66,7 @@ public class InventoryTests : World
 	}
 
 	[Fact]
-	public void M10_EquipRandomItemDoesNothingWithoutEquipmentOrItems()
+	public void EquipRandomItemDoesNothingWithoutEquipmentOrItems()
 	{
 		GameObject b = Obj("Random");
 		Box(b, 1);
@@ -88,7 +88,7 @@ public class InventoryTests : World
 	}
 
 	[Fact]
-	public void M10_EquipmentSlotShowsItsItemAndSwapsItWithThePointer()
+	public void EquipmentSlotShowsItsItemAndSwapsItWithThePointer()
 	{
 		UIEquipmentSlot slot;
 		GameObject g = Slot(out slot);
@@ -105,7 +105,7 @@ public class InventoryTests : World
 	}
 
 	[Fact]
-	public void M10_StorageSlotShowsItsItemAndSwapsItWithThePointer()
+	public void StorageSlotShowsItsItemAndSwapsItWithThePointer()
 	{
 		UIStorageSlot slot;
 		GameObject g = Slot(out slot);
@@ -120,7 +120,7 @@ public class InventoryTests : World
 	}
 
 	[Fact]
-	public void M10_SlotsWithoutEquipmentOrStorageStayEmptyAndHandTheItemBack()
+	public void SlotsWithoutEquipmentOrStorageStayEmptyAndHandTheItemBack()
 	{
 		UIEquipmentSlot eqSlot;
 		UIStorageSlot bagSlot;

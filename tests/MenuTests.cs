@@ -3,7 +3,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-// The main menu (M2), a new run (M3), continue (M4) and the share buttons (M5).
+// The main menu, a new run, continue and the share buttons.
 public class MenuTests : World
 {
 	LevelFormer former;
@@ -51,7 +51,7 @@ public class MenuTests : World
 	static bool Shown(GameObject panel) { return panel.activeInHierarchy; }
 
 	[Fact]
-	public void M2_MainMenuRestoresProgressAndStartShowsDifficulties()
+	public void MainMenuRestoresProgressAndStartShowsDifficulties()
 	{
 		Saved("13,11,12,14,15,16,17,18,19,20", 0);
 		Boot();
@@ -67,7 +67,7 @@ public class MenuTests : World
 	}
 
 	[Fact]
-	public void M2_ProgressPastTheFirstStageOffersNewOrContinue()
+	public void ProgressPastTheFirstStageOffersNewOrContinue()
 	{
 		Saved("13,11,12,14,15,16,17,18,19,20", 1);
 		Boot();
@@ -86,7 +86,7 @@ public class MenuTests : World
 	}
 
 	[Fact]
-	public void M2_QuitEndsTheGame()
+	public void QuitEndsTheGame()
 	{
 		Boot();
 		Click("Quit");
@@ -94,7 +94,7 @@ public class MenuTests : World
 	}
 
 	[Fact]
-	public void M3_NewRunShufflesTheSetSavesItAndLoadsItsFirstStage()
+	public void NewRunShufflesTheSetSavesItAndLoadsItsFirstStage()
 	{
 		Saved("1,2,3,4,5,6,7,8,9,10", 4);
 		Boot();
@@ -114,7 +114,7 @@ public class MenuTests : World
 	[Theory]
 	[InlineData("Normal", "Normal", 21, 41)]
 	[InlineData("Hard", "Hard", 31, 42)]
-	public void M3_NormalAndHardEndOnTheirFinalStage(string button, string hardness, int first, int last)
+	public void NormalAndHardEndOnTheirFinalStage(string button, string hardness, int first, int last)
 	{
 		Boot();
 		Click("Start");
@@ -127,7 +127,7 @@ public class MenuTests : World
 	}
 
 	[Fact]
-	public void M5_ShareButtonsOpenTheirShareAddresses()
+	public void ShareButtonsOpenTheirShareAddresses()
 	{
 		Boot();
 		Click("socfbook");
@@ -166,7 +166,7 @@ public class MenuTests : World
 	}
 
 	[Fact]
-	public void M4_ContinueShowsDoneAndLockedAndStartsAnUnlockedStage()
+	public void ContinueShowsDoneAndLockedAndStartsAnUnlockedStage()
 	{
 		Continue(3);
 		Assert.Equal("cont", Application.loadedLevelName);
@@ -186,7 +186,7 @@ public class MenuTests : World
 	}
 
 	[Fact]
-	public void M4_ExitGoesBackToTheMainMenu()
+	public void ExitGoesBackToTheMainMenu()
 	{
 		Continue(1);
 		Click("exit");

@@ -2,7 +2,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-// The pause menu (P5), the sound menu (P6) and the audio driver (P7).
+// The pause menu, the sound menu and the audio driver.
 public class PauseAndSoundTests : World
 {
 	BManager menu;
@@ -66,7 +66,7 @@ public class PauseAndSoundTests : World
 	}
 
 	[Fact]
-	public void P5_SplashStartsPlayPauseFreezesAndContinueResumes()
+	public void SplashStartsPlayPauseFreezesAndContinueResumes()
 	{
 		Menus();
 		menu.splash.SendMessage("SetStart");
@@ -89,7 +89,7 @@ public class PauseAndSoundTests : World
 	}
 
 	[Fact]
-	public void P5_UndoShowsTheStageUIAndTheTeleportOfATeleportStage()
+	public void UndoShowsTheStageUIAndTheTeleportOfATeleportStage()
 	{
 		Menus(telestage: true);
 		menu.splash.SendMessage("SetStart");
@@ -102,7 +102,7 @@ public class PauseAndSoundTests : World
 	}
 
 	[Fact]
-	public void P5_RestShowsTheClosingSplashAndRestartReloads()
+	public void RestShowsTheClosingSplashAndRestartReloads()
 	{
 		Menus();
 		menu.splash.SendMessage("SetStart");
@@ -118,7 +118,7 @@ public class PauseAndSoundTests : World
 	}
 
 	[Fact]
-	public void P5_QuitLeavesTheStageWithTheClosingSplashAndTrackOne()
+	public void QuitLeavesTheStageWithTheClosingSplashAndTrackOne()
 	{
 		Menus();
 		menu.splash.SendMessage("SetStart");
@@ -133,7 +133,7 @@ public class PauseAndSoundTests : World
 	}
 
 	[Fact]
-	public void P6_SoundMenuSwitchesEffectsAndMusicAndMutes()
+	public void SoundMenuSwitchesEffectsAndMusicAndMutes()
 	{
 		Menus();
 		menu.splash.SendMessage("SetStart");
@@ -160,7 +160,7 @@ public class PauseAndSoundTests : World
 	}
 
 	[Fact]
-	public void P6_ASavedMuteIsShownOnTheSoundButton()
+	public void ASavedMuteIsShownOnTheSoundButton()
 	{
 		Menus();
 		menu.splash.SendMessage("SetStart");
@@ -172,7 +172,7 @@ public class PauseAndSoundTests : World
 	}
 
 	[Fact]
-	public void P7_TheDriverSurvivesLevelsAndItsLoaderPicksAndPlaysTracks()
+	public void TheDriverSurvivesLevelsAndItsLoaderPicksAndPlaysTracks()
 	{
 		Menus();
 		Assert.Same(sfx, GameObject.Find("SFX").GetComponent<sfx_driver>());
@@ -193,7 +193,7 @@ public class PauseAndSoundTests : World
 	}
 
 	[Fact]
-	public void P7_InEffectsModeTheLoaderPlaysNoTrack()
+	public void InEffectsModeTheLoaderPlaysNoTrack()
 	{
 		Menus();
 		sfx.isSound = true;
@@ -204,7 +204,7 @@ public class PauseAndSoundTests : World
 	}
 
 	[Fact]
-	public void P7_EffectsPlayOnlyInEffectsModeWithoutOverlapAtARaisedPitch()
+	public void EffectsPlayOnlyInEffectsModeWithoutOverlapAtARaisedPitch()
 	{
 		Menus();
 		sfx.SFX_player(sfx.steps);

@@ -2,7 +2,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-// The stage result (M6), the finish screen (M7), the stage clock (M8) and what reaches LevelFormer (M9).
+// The stage result, the finish screen, the stage clock and what reaches LevelFormer.
 public class ResultTests : World
 {
 	LevelFormer former;
@@ -58,7 +58,7 @@ public class ResultTests : World
 	}
 
 	[Fact]
-	public void M6_ResultShowsTheRunKeepsTheTimeAndNextStartsTheUnlockedStage()
+	public void ResultShowsTheRunKeepsTheTimeAndNextStartsTheUnlockedStage()
 	{
 		Run(0, 0);
 		Score();
@@ -76,7 +76,7 @@ public class ResultTests : World
 	}
 
 	[Fact]
-	public void M6_AStageWithATimeShowsItAndKeepsTheNewOne()
+	public void AStageWithATimeShowsItAndKeepsTheNewOne()
 	{
 		PlayerPrefs.SetString("stage13", "00:02:00");
 		Run(0, 0);
@@ -86,7 +86,7 @@ public class ResultTests : World
 	}
 
 	[Fact]
-	public void M6_AReplayUnlocksNothingAndLeadsBackToContinue()
+	public void AReplayUnlocksNothingAndLeadsBackToContinue()
 	{
 		Run(1, 4);
 		Score();
@@ -97,7 +97,7 @@ public class ResultTests : World
 	}
 
 	[Fact]
-	public void M6_ReplayNextAlsoLeadsBackToContinue()
+	public void ReplayNextAlsoLeadsBackToContinue()
 	{
 		Run(1, 4);
 		Score();
@@ -107,7 +107,7 @@ public class ResultTests : World
 
 	// Reached through Continue, the last stage is unlocked; its first finish still ends the set.
 	[Fact]
-	public void M6_TheLastStageEndsTheSetOnceThenReplays()
+	public void TheLastStageEndsTheSetOnceThenReplays()
 	{
 		Run(9, 9);
 		Score();
@@ -120,7 +120,7 @@ public class ResultTests : World
 	}
 
 	[Fact]
-	public void M6_ExitAfterANewStageGoesToMainAndRetryReloadsTheStage()
+	public void ExitAfterANewStageGoesToMainAndRetryReloadsTheStage()
 	{
 		Run(0, 0);
 		Score();
@@ -133,7 +133,7 @@ public class ResultTests : World
 	}
 
 	[Fact]
-	public void M6_DoneScreenShowsTheMoves()
+	public void DoneScreenShowsTheMoves()
 	{
 		Run(0, 0);
 		Score();
@@ -142,7 +142,7 @@ public class ResultTests : World
 	}
 
 	[Fact]
-	public void M7_FinishScreenNamesTheSetAndGoesToMain()
+	public void FinishScreenNamesTheSetAndGoesToMain()
 	{
 		Run(9, 9);
 		former.hardness = "Hard";
@@ -182,7 +182,7 @@ public class ResultTests : World
 	}
 
 	[Fact]
-	public void M8_ClockWritesTheSetAndTheTimeOnceASecond()
+	public void ClockWritesTheSetAndTheTimeOnceASecond()
 	{
 		UILabel label = Clock();
 		Assert.Equal("Normal Level  Time:00:00:00", label.text);
@@ -195,7 +195,7 @@ public class ResultTests : World
 	}
 
 	[Fact]
-	public void M8_SecondsRollIntoMinutesAndHoursAndTheClockKeepsRealSecondsAtAnyTimeScale()
+	public void SecondsRollIntoMinutesAndHoursAndTheClockKeepsRealSecondsAtAnyTimeScale()
 	{
 		UILabel label = Clock();
 		Time.timeScale = 1.2f;
@@ -205,7 +205,7 @@ public class ResultTests : World
 	}
 
 	[Fact]
-	public void M9_MovesTimeAndStageReachLevelFormer()
+	public void MovesTimeAndStageReachLevelFormer()
 	{
 		Host.levelLoaded = level =>
 		{
@@ -231,7 +231,7 @@ public class ResultTests : World
 	[InlineData(3, 3, "main")]
 	[InlineData(9, 9, "cont")]
 	[InlineData(9, 8, "main")]
-	public void M9_QuitGoesToContinueWhenTheNextStageIsOpenElseToMain(int index, int reached, string level)
+	public void QuitGoesToContinueWhenTheNextStageIsOpenElseToMain(int index, int reached, string level)
 	{
 		Run(index, reached);
 		GameObject.Find("GeneralSetup").SendMessage("checkQuit");

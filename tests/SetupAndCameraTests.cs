@@ -4,7 +4,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-// Stage setup (P8), the camera views (P9) and the free camera (P10).
+// Stage setup, the camera views and the free camera.
 public class SetupAndCameraTests : World
 {
 	sfx_driver sfx;
@@ -28,7 +28,7 @@ public class SetupAndCameraTests : World
 	}
 
 	[Fact]
-	public void P8_SetupPutsTheTexturesAndLightmapOnTheLevelAndPlaysTheTrack()
+	public void SetupPutsTheTexturesAndLightmapOnTheLevelAndPlaysTheTrack()
 	{
 		string shade = Path.Combine(AppContext.BaseDirectory, "Resources", "LevelRes", "maze_shade.png");
 		File.WriteAllText(shade, "");
@@ -49,7 +49,7 @@ public class SetupAndCameraTests : World
 	}
 
 	[Fact]
-	public void P8_ASavedMuteStaysAndEffectsModePlaysNoTrack()
+	public void ASavedMuteStaysAndEffectsModePlaysNoTrack()
 	{
 		Level(mute: true, effects: true);
 		Assert.Equal(0f, AudioListener.volume);
@@ -87,7 +87,7 @@ public class SetupAndCameraTests : World
 	string Axes() { return views.AxisUp.name + " " + views.AxisDown.name + " " + views.AxisLeft.name + " " + views.AxisRight.name; }
 
 	[Fact]
-	public void P9_ChangePosCyclesTheFourViewpointsAndTheCameraEasesThere()
+	public void ChangePosCyclesTheFourViewpointsAndTheCameraEasesThere()
 	{
 		Views();
 		(Transform view, string axes, float exit)[] cycle =
@@ -107,7 +107,7 @@ public class SetupAndCameraTests : World
 	}
 
 	[Fact]
-	public void P9_TheMusicFadesWhileTheCameraMovesThenEffectsTakeOver()
+	public void TheMusicFadesWhileTheCameraMovesThenEffectsTakeOver()
 	{
 		Views();
 		views.soundfade = true;
@@ -122,7 +122,7 @@ public class SetupAndCameraTests : World
 	}
 
 	[Fact]
-	public void P10_FreeCameraPansStepsAndTurns()
+	public void FreeCameraPansStepsAndTurns()
 	{
 		GameObject c = Obj("Camera", null, 0, 100, 0);
 		c.transform.localEulerAngles = new Vector3(0, 0, 0);
@@ -149,7 +149,7 @@ public class SetupAndCameraTests : World
 	}
 
 	[Fact]
-	public void P10_TheWheelStepsUpAndDownWithinItsLimits()
+	public void TheWheelStepsUpAndDownWithinItsLimits()
 	{
 		GameObject c = Obj("Camera", null, 0, 100, 0);
 		c.AddComponent<Camera>();

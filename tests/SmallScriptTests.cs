@@ -3,11 +3,11 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-// The small scripts of both parts (M11, P11).
+// The small scripts of the menus and of a stage.
 public class SmallScriptTests : World
 {
 	[Fact]
-	public void M11_GetShotPutsAScreenSizedTextureOnTheMaterial()
+	public void GetShotPutsAScreenSizedTextureOnTheMaterial()
 	{
 		GameObject g = Obj("Gray");
 		Host.Build(() => { g.AddComponent<Renderer>(); g.AddComponent<GraySplash>(); });
@@ -19,7 +19,7 @@ public class SmallScriptTests : World
 	}
 
 	[Fact]
-	public void M11_LeavingTheJoystickTriggerHidesTheJoystick()
+	public void LeavingTheJoystickTriggerHidesTheJoystick()
 	{
 		GameObject pad = null, marker = null;
 		Host.Build(() =>
@@ -39,7 +39,7 @@ public class SmallScriptTests : World
 	}
 
 	[Fact]
-	public void M11_BclickLogsItsLine()
+	public void BclickLogsItsLine()
 	{
 		GameObject b = Obj("b");
 		Host.Build(() => b.AddComponent<Bclick>());
@@ -47,7 +47,7 @@ public class SmallScriptTests : World
 	}
 
 	[Fact]
-	public void P11_FollowTransformFollowsItsTargetAndItsFacingWhenAsked()
+	public void FollowTransformFollowsItsTargetAndItsFacingWhenAsked()
 	{
 		GameObject target = Obj("target"), follower = Obj("follower");
 		FollowTransform f = follower.AddComponent<FollowTransform>();
@@ -63,7 +63,7 @@ public class SmallScriptTests : World
 	}
 
 	[Fact]
-	public void P11_SpotSpinsAndGrowsToScaleThree()
+	public void SpotSpinsAndGrowsToScaleThree()
 	{
 		GameObject spot = Obj("spot");
 		spot.AddComponent<spotcontrol>();
@@ -76,7 +76,7 @@ public class SmallScriptTests : World
 	}
 
 	[Fact]
-	public void P11_GeneralAwakePrintsAShuffledHardSet()
+	public void GeneralAwakePrintsAShuffledHardSet()
 	{
 		GeneralAwake g = null;
 		string log = Log(() => Host.Build(() => g = Obj("g").AddComponent<GeneralAwake>()));

@@ -2,11 +2,11 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-// Walking (P1), the box (P2) and the stage exit (P4).
+// Walking, the box and the stage exit.
 public class StageTests : Stage
 {
 	[Fact]
-	public void P1_APressTurnsTheMarkerAndTheFigureWalksThereAndCountsTheMove()
+	public void APressTurnsTheMarkerAndTheFigureWalksThereAndCountsTheMove()
 	{
 		Build();
 		Settle();
@@ -28,7 +28,7 @@ public class StageTests : Stage
 	}
 
 	[Fact]
-	public void P1_EachPadButtonWalksItsWayAndTheFigureEndsOnTheCell()
+	public void EachPadButtonWalksItsWayAndTheFigureEndsOnTheCell()
 	{
 		Build();
 		Settle();
@@ -47,7 +47,7 @@ public class StageTests : Stage
 	}
 
 	[Fact]
-	public void P1_AWallAheadRefusesAndTheMarkerStays()
+	public void AWallAheadRefusesAndTheMarkerStays()
 	{
 		Build(() => Cell("wall", "wall", 0, 30));
 		Settle();
@@ -61,7 +61,7 @@ public class StageTests : Stage
 	}
 
 	[Fact]
-	public void P1_AHoleUnderTheDotRefusesWithTheClipForWhatIsAhead()
+	public void AHoleUnderTheDotRefusesWithTheClipForWhatIsAhead()
 	{
 		Build(() => Cell("hole", "hole", 0, 30, -10, 10));
 		Settle();
@@ -82,7 +82,7 @@ public class StageTests : Stage
 	}
 
 	[Fact]
-	public void P1_ASwitchAheadIsNamedAndHandedOver()
+	public void ASwitchAheadIsNamedAndHandedOver()
 	{
 		Build(() => Cell("col2", "sw_-", 0, 30, 15, 10));
 		Settle();
@@ -94,7 +94,7 @@ public class StageTests : Stage
 	}
 
 	[Fact]
-	public void P1_TheFiguresSoundHelpersPlayTheirClips()
+	public void TheFiguresSoundHelpersPlayTheirClips()
 	{
 		Build();
 		foreach (var call in new[] { ("AudioPlay", "steps"), ("BangBang", "boxbang"), ("StopBox", "boxbang"), ("portalsteps", "portalsteps"), ("scare", "scare") })
@@ -120,7 +120,7 @@ public class StageTests : Stage
 	}
 
 	[Fact]
-	public void P2_TheBoxIsPushedOneCellWithTheDragClipAndSound()
+	public void TheBoxIsPushedOneCellWithTheDragClipAndSound()
 	{
 		Build(() => Box(0, 30));
 		Settle();
@@ -139,7 +139,7 @@ public class StageTests : Stage
 	[InlineData("up", 1, 0)]
 	[InlineData("right", 0, -1)]
 	[InlineData("down", -1, 0)]
-	public void P2_TheBoxLandsExactlyOnTheNextCellOnEachHeading(string button, int dx, int dz)
+	public void TheBoxLandsExactlyOnTheNextCellOnEachHeading(string button, int dx, int dz)
 	{
 		Build(() => Box(30 * dx, 30 * dz));
 		Settle();
@@ -150,7 +150,7 @@ public class StageTests : Stage
 	}
 
 	[Fact]
-	public void P2_AWallBeyondTheBoxPushesTheMarkerBack()
+	public void AWallBeyondTheBoxPushesTheMarkerBack()
 	{
 		Build(() => { Box(0, 30); Cell("wall", "wall", 0, 60); });
 		Settle();
@@ -163,7 +163,7 @@ public class StageTests : Stage
 	}
 
 	[Fact]
-	public void P2_ABoxOverHolesSinksIsGreyedAndInputComesBack()
+	public void ABoxOverHolesSinksIsGreyedAndInputComesBack()
 	{
 		GameObject hole = null;
 		Build(() => { Box(0, 30); hole = Cell("hole", "hole", 0, 60, -10, 10); });
@@ -179,7 +179,7 @@ public class StageTests : Stage
 	}
 
 	[Fact]
-	public void P4_TheExitTakesTheFigureThroughThePortalAndEndsTheStage()
+	public void TheExitTakesTheFigureThroughThePortalAndEndsTheStage()
 	{
 		levelchange exit = null;
 		GameObject particle = null, splash = null, cube = null, shadow = null;

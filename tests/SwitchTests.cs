@@ -4,7 +4,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-// The five turning switches (P3). Each stands at yaw 90 on the cell ahead (0, 30), its trigger 20
+// The five turning switches. Each stands at yaw 90 on the cell ahead (0, 30), its trigger 20
 // wide, its probe dots dot1..dot6 beside it at (40, 15, 10 x n); "col1" (tagged "sw_-") is ahead of
 // the marker, and langle reads the switch's yaw plus 90.
 public class SwitchTests : Stage
@@ -54,7 +54,7 @@ public class SwitchTests : Stage
 	// marker on one more cell.
 	[Theory]
 	[MemberData(nameof(turns))]
-	public void P3_TheSwitchTurnsToTheMarkersHeadingInStepWithTheFigure(Type type, string turn, float markerZ)
+	public void TheSwitchTurnsToTheMarkersHeadingInStepWithTheFigure(Type type, string turn, float markerZ)
 	{
 		Switch(type);
 		Press("left");
@@ -77,7 +77,7 @@ public class SwitchTests : Stage
 	// Something at a probe dot the check reads (or a hole under it): the marker goes back 30.
 	[Theory]
 	[MemberData(nameof(refusals))]
-	public void P3_SomethingAtAProbeDotRefusesAndPushesTheMarkerBack(Type type, int dot, bool hole, string clip)
+	public void SomethingAtAProbeDotRefusesAndPushesTheMarkerBack(Type type, int dot, bool hole, string clip)
 	{
 		Switch(type);
 		if (hole) Cell("hole", "hole", 40, 10 * dot, -10, 10);
@@ -102,7 +102,7 @@ public class SwitchTests : Stage
 	}
 
 	[Fact]
-	public void P3_AnSwtlscAtYaw270ThatReadsALittleOffStillTakesTheMarker()
+	public void AnSwtlscAtYaw270ThatReadsALittleOffStillTakesTheMarker()
 	{
 		MonoBehaviour s = Switch(typeof(swtlsc));
 		sw.transform.localEulerAngles = new Vector3(270, 269.99f, 0);
@@ -113,7 +113,7 @@ public class SwitchTests : Stage
 
 	// The pad held on arrival leaves tesmove's stop pending; a refusal clears it, so its clip stays.
 	[Fact]
-	public void P3_AnSwtoscAtYaw0RefusingHeading90KeepsTheRefusalClip()
+	public void AnSwtoscAtYaw0RefusingHeading90KeepsTheRefusalClip()
 	{
 		Switch(typeof(swtosc));
 		sw.transform.localEulerAngles = new Vector3(270, 0, 0);
@@ -132,7 +132,7 @@ public class SwitchTests : Stage
 
 	[Theory]
 	[MemberData(nameof(all))]
-	public void P3_AHeadingThatNoBranchTakesLeavesSwitchAndMarker(Type type)
+	public void AHeadingThatNoBranchTakesLeavesSwitchAndMarker(Type type)
 	{
 		MonoBehaviour s = Switch(type);
 		GameObject.Find("langle").transform.localEulerAngles = Vector3.zero;
@@ -146,7 +146,7 @@ public class SwitchTests : Stage
 
 	[Theory]
 	[MemberData(nameof(all))]
-	public void P3_AniWaitDropsThePendingCheckUntilItEnds(Type type)
+	public void AniWaitDropsThePendingCheckUntilItEnds(Type type)
 	{
 		MonoBehaviour s = Switch(type);
 		OnSwitch(0);
@@ -163,7 +163,7 @@ public class SwitchTests : Stage
 
 	[Theory]
 	[MemberData(nameof(shifting))]
-	public void P3_TheMarkerIsSentOnOncePerVisitAndLeavingReArmsIt(Type type)
+	public void TheMarkerIsSentOnOncePerVisitAndLeavingReArmsIt(Type type)
 	{
 		MonoBehaviour s = Switch(type);
 		Set(s, "first", false);
