@@ -43,7 +43,7 @@ public class CamPos : UnityEngine.MonoBehaviour {
     }
     
     public virtual void ChangePos() {
-        var ang = default(int);
+        var ang = 0;
         if (i == 1) {
             target = cp_b.position;
             // The four names are written in up, down, left, right order.

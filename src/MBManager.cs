@@ -20,7 +20,7 @@ public class MBManager : MonoBehaviour
 	}
 	void AfterCall()
 	{
-		LevelFormer lf = GenSetup.GetComponent<LevelFormer>();;
+		LevelFormer lf = GenSetup.GetComponent<LevelFormer>();
 		switch(mButton)
 		{
 			case "Start":

@@ -69,7 +69,6 @@ public class mtest : MonoBehaviour {
 	}
 	void CheckHole(){
 			//  Checking Holes under O dot as a collider
-			i = 1;
 			hole_cnt = 0;
 			check_hole = false;
 			for (i = 1; i <= dots_cnt; i++){

@@ -55,12 +55,11 @@ public class startwalk : MonoBehaviour {
 			hole = false;														// Trying to find if there is "hole" forwad of O dot
 			if(Input.GetMouseButton(0) && !tesmove.tblock){	
 				RaycastHit hit;
-				hit = new RaycastHit();
 				Ray ray = GuiCam.ScreenPointToRay (Input.mousePosition);
 				// The pad is hit-tested by collider name, so the pad's colliders must be named
 				// "left", "right", "up" and "down".
 				if (Physics.Raycast (ray, out hit) && hit.collider.tag == "joy"){
-					direction = (hit.collider.name);
+					direction = hit.collider.name;
 
 		    		switch(direction){
 						case "left":
