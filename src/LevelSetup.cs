@@ -23,7 +23,7 @@ public class LevelSetup : UnityEngine.MonoBehaviour {
         var t = UnityEngine.GameObject.Find("UI Root (2D)");
         // Only Y moves to -200, and X and Z are kept.
         var pos = new UnityEngine.Vector3(t.transform.localPosition.x, -200, t.transform.localPosition.z);
-        UnityEngine.GameObject.Find("UI Root (2D)").transform.localPosition = pos;
+        t.transform.localPosition = pos;
     }
     
     public virtual void Start() {
